@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class check_skills_icons : MonoBehaviour
+{
+}
