@@ -373,7 +373,7 @@ public class STATIC_ATTR : MonoBehaviour
         }
 
         // This is a percentage of people DPS, rounded up. Example: 250 DPS at 10% gives 25.
-        tapgun_bonus_total = Math.Ceiling(pplz.CURRENT_DPS * (tapgun_pplzdamage_bonus_percent / 100.0f));
+        tapgun_bonus_total = Math.Ceiling(pplz.CURRENT_DPS * tapgun_pplzdamage_bonus_percent / 100.0);
 
         // This is the displayed tap damage, rounded to a whole number. It is doubled while
         // buff_activated_flag is 1. The tapgun bonus is added before the vorpal sword and sunstone
