@@ -85,7 +85,7 @@ public static class Program
 
     private static void show(STATIC_ATTR game, string when)
     {
-        Console.WriteLine(when + ": level " + game.prev_lvl.text + " [" + game.cur_lvl.text + "] " + game.next_lvl.text
+        Console.WriteLine(when + ": level labels \"" + game.prev_lvl.text + "\" \"" + game.cur_lvl.text + "\" \"" + game.next_lvl.text + "\""
             + ", gems " + game.gems_count_text.text + ", money " + STATIC_ATTR.double_to_string(STATIC_ATTR.money)
             + ", hearts " + STATIC_ATTR.hearts_current + "/" + STATIC_ATTR.hearts_maximum
             + ", taps " + STATIC_ATTR.achvmnt_TapsTotal + ", tutorial " + (game.tutorial_window.activeInHierarchy ? "open" : "shut"));
