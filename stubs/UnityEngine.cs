@@ -105,11 +105,6 @@ namespace UnityEngine
     public class Component
     {
         public GameObject gameObject;
-
-        public T GetComponent<T>()
-        {
-            return gameObject.GetComponent<T>();
-        }
     }
 
     public class MonoBehaviour : Component
