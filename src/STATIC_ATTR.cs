@@ -193,8 +193,7 @@ public class STATIC_ATTR : MonoBehaviour
     /// </summary>
     private void Awake()
     {
-        // -1 is Unity's SleepTimeout.NeverSleep, so the screen stays on while the game runs.
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         active_skills = new int[10];
       passivemoney.SetActive(true);
 

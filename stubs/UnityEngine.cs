@@ -151,6 +151,11 @@ namespace UnityEngine
         }
     }
 
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+    }
+
     public static class QualitySettings
     {
         public static int vSyncCount = 1;
