@@ -299,7 +299,7 @@ public class STATIC_ATTR : MonoBehaviour
           Application.targetFrameRate = 30;
         }
         AtomizerEffectGroup.DefaultMaxParticleCount = 1024;
-        AtomizerEffectGroup.DefaultParticleSize = (float)0.2;
+        AtomizerEffectGroup.DefaultParticleSize = 0.2F;
       }
       else if (fps_limit == 1) //40fps
       {
@@ -309,7 +309,7 @@ public class STATIC_ATTR : MonoBehaviour
           Application.targetFrameRate = 40;
         }
         AtomizerEffectGroup.DefaultMaxParticleCount = 2048;
-        AtomizerEffectGroup.DefaultParticleSize = (float)0.1;
+        AtomizerEffectGroup.DefaultParticleSize = 0.1F;
       }
       else if (fps_limit == 2) //60fps
       {
@@ -319,7 +319,7 @@ public class STATIC_ATTR : MonoBehaviour
           Application.targetFrameRate = 60;
         }
         AtomizerEffectGroup.DefaultMaxParticleCount = 4096;
-        AtomizerEffectGroup.DefaultParticleSize = (float)0.07;
+        AtomizerEffectGroup.DefaultParticleSize = 0.07F;
       }
 
         // Every 60 seconds of frame time adds 1 to task 6.
@@ -441,7 +441,7 @@ public class STATIC_ATTR : MonoBehaviour
         else
         {
             total_dps_show = total_dps_count + pplz.CURRENT_DPS + rainofblades_dps;
-            total_dps_count = 0.0F;
+            total_dps_count = 0.0;
             timer_for_total_dps = 1.0F;
             click_counter_show = click_counter_count;
             click_counter_count = 0;
@@ -593,16 +593,14 @@ public class STATIC_ATTR : MonoBehaviour
     /// </summary>
     public static Color color_to_float(float r, float g, float b, float alpha)
     {
-        Color color = new Color(r / 255f, g / 255f, b / 255f, alpha / 255f);
-        return color;
+        return new Color(r / 255f, g / 255f, b / 255f, alpha / 255f);
     }
     /// <summary>
     /// Unity's three-argument Color sets alpha to 1.
     /// </summary>
     public static Color color_to_float(float r, float g, float b)
     {
-        Color color = new Color(r / 255f, g / 255f, b / 255f);
-        return color;
+        return new Color(r / 255f, g / 255f, b / 255f);
     }
 
     public static string double_to_string(double dbl)
@@ -1542,6 +1540,6 @@ public class STATIC_ATTR : MonoBehaviour
     public static double you_will_get_sunstones_on_level(float level)
     {
         return Math.Ceiling((AllPossibleStaticShit.new_get_rewardonlevel_value(level) / (level % 5 == 0 ? 1 : 10))
-            / AllPossibleStaticShit.get_rewardonlevel_value(500f) + (((float)(level >= 430 ? level : 430) - 430f) * 100f));
+            / AllPossibleStaticShit.get_rewardonlevel_value(500f) + (((level >= 430 ? level : 430) - 430f) * 100f));
     }
 }
