@@ -295,7 +295,7 @@ public class STATIC_ATTR : MonoBehaviour
       {
         if (Application.targetFrameRate != 30)
         {
-          QualitySettings.vSyncCount = 0;  // VSync must be disabled для заданного FPS лимита
+          QualitySettings.vSyncCount = 0;  // VSync must be off for targetFrameRate to apply
           Application.targetFrameRate = 30;
         }
         AtomizerEffectGroup.DefaultMaxParticleCount = 1024;
@@ -315,7 +315,7 @@ public class STATIC_ATTR : MonoBehaviour
       {
         if (Application.targetFrameRate != 60)
         {
-          QualitySettings.vSyncCount = 1;  // VSync must be enabled для заданного FPS лимита
+          QualitySettings.vSyncCount = 1;  // VSync must be on for the 60 fps limit
           Application.targetFrameRate = 60;
         }
         AtomizerEffectGroup.DefaultMaxParticleCount = 4096;
