@@ -94,7 +94,7 @@ public class STATIC_ATTR : MonoBehaviour
     /// OADate values count days, so one second is 1/86400 of a day. The crit window in Update
     /// compares DateTime.Now.ToOADate() differences against this.
     /// </summary>
-    public static double crits_one_second = (double)1/(24*60*60);
+    public static double crits_one_second = 1.0/(24*60*60);
     public double click_damage_debug_txt;
     public double crits_per_second;
 
